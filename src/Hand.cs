@@ -79,9 +79,9 @@ public class Hand : MonoBehaviour
 					}
 
 
-					foreach (MeshRenderer message in PreviousMeshesRenderer) {
+					foreach (MeshRenderer meshRenderer in PreviousMeshesRenderer) {
 
-						if (message.tag == "Ball") {
+						if (meshRenderer.tag == "Ball") {
 							continue;
 						}
 
@@ -89,21 +89,21 @@ public class Hand : MonoBehaviour
 						Materials.TryGetValue (Id, out material);
 						Id++;
 
-						message.material = material;
-						message.material.shader = Shader.Find ("Diffuse");
+						meshRenderer.material = material;
+						meshRenderer.material.shader = Shader.Find ("Diffuse");
 					}
 
-					foreach (SkinnedMeshRenderer message in PreviousSkinnedMeshesRenderer) {
+					foreach (SkinnedMeshRenderer skinnedMeshRenderer in PreviousSkinnedMeshesRenderer) {
 
-						if (message.tag == "Ball") {
+						if (skinnedMeshRenderer.tag == "Ball") {
 								continue;
 						}
 
 						Materials.TryGetValue (Id, out material);
 						Id++;
 
-						message.material = material;
-						message.material.shader = Shader.Find ("Diffuse");
+						skinnedMeshRenderer.material = material;
+						skinnedMeshRenderer.material.shader = Shader.Find ("Diffuse");
 					}
 
 					// Clearing here is required because the Add calls below throw on a duplicate
@@ -112,29 +112,29 @@ public class Hand : MonoBehaviour
 					Id = 0;
 				}
 
-				foreach (MeshRenderer message in SelectableMeshesRenderer) {
+				foreach (MeshRenderer meshRenderer in SelectableMeshesRenderer) {
 
-					if (message.tag == "Ball") {
+					if (meshRenderer.tag == "Ball") {
 							continue;
 					}
 
-					Materials.Add (Id, message.material);
+					Materials.Add (Id, meshRenderer.material);
 					Id++;
 
-					message.material.shader = Shader.Find ("Self-Illumin/Diffuse");
+					meshRenderer.material.shader = Shader.Find ("Self-Illumin/Diffuse");
 				}
 
 
-				foreach (SkinnedMeshRenderer message in SelectableSkinnedMeshesRenderer) {
+				foreach (SkinnedMeshRenderer skinnedMeshRenderer in SelectableSkinnedMeshesRenderer) {
 
-					if (message.tag == "Ball") {
+					if (skinnedMeshRenderer.tag == "Ball") {
 						continue;
 					}
 				
-					Materials.Add (Id, message.material);
+					Materials.Add (Id, skinnedMeshRenderer.material);
 					Id++;
 
-					message.material.shader = Shader.Find ("Self-Illumin/Diffuse");
+					skinnedMeshRenderer.material.shader = Shader.Find ("Self-Illumin/Diffuse");
 
 				}
 
@@ -171,23 +171,23 @@ public class Hand : MonoBehaviour
 			
 		
 
-			foreach (MeshRenderer message in PreviousMeshesRenderer) {
+			foreach (MeshRenderer meshRenderer in PreviousMeshesRenderer) {
 
-					if (message.tag == "Ball") {
+					if (meshRenderer.tag == "Ball") {
 						continue;
 				}
 
 					Materials.TryGetValue (Id, out material);
 					Id++;
 
-					message.material = material;
-					message.material.shader = Shader.Find ("Diffuse");
+					meshRenderer.material = material;
+					meshRenderer.material.shader = Shader.Find ("Diffuse");
 			}
 
 
-			foreach (SkinnedMeshRenderer message in PreviousSkinnedMeshesRenderer) {
+			foreach (SkinnedMeshRenderer skinnedMeshRenderer in PreviousSkinnedMeshesRenderer) {
 
-					if (message.tag == "Ball") {
+					if (skinnedMeshRenderer.tag == "Ball") {
 						continue;
 					}
 				
@@ -195,8 +195,8 @@ public class Hand : MonoBehaviour
 					Materials.TryGetValue (Id, out material);
 					Id++;
 				
-					message.material = material;
-					message.material.shader = Shader.Find ("Diffuse");
+					skinnedMeshRenderer.material = material;
+					skinnedMeshRenderer.material.shader = Shader.Find ("Diffuse");
 
 			}
 
@@ -213,8 +213,8 @@ public class Hand : MonoBehaviour
 							if (PointedObject.transform.parent != null && PointedObject.transform.parent.tag == "WoodGroup") {
 									ActionOnClick[] actions;
 									actions = PointedObject.transform.parent.GetComponentsInChildren<ActionOnClick> ();
-									foreach (ActionOnClick message in actions) {
-											message.Action ();
+									foreach (ActionOnClick action in actions) {
+											action.Action ();
 									}
 							} else if (PointedObject.layer == 16) {
 									PointedObject.transform.parent.GetComponent<ActionOnClick> ().Action ();

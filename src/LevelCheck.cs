@@ -12,12 +12,12 @@ public class LevelCheck : MonoBehaviour {
 
 		GUIText[] Texts = this.GetComponentsInChildren<GUIText> ();
 		
-		foreach (GUIText message in Texts) {
+		foreach (GUIText text in Texts) {
 
-			message.text = Level.ToString ();
+			text.text = Level.ToString ();
 			// Each text shrinks by a tenth on every Start, so the scale compounds if Start ever
 			// runs again.
-			message.gameObject.transform.localScale *= 0.9f;
+			text.gameObject.transform.localScale *= 0.9f;
 
 		}
 
@@ -28,8 +28,8 @@ public class LevelCheck : MonoBehaviour {
 						this.gameObject.GetComponent<ClicOnGUITexture> ().Disable = true;
 			GUIText[] Texts2 = this.GetComponentsInChildren<GUIText> ();
 			
-			foreach (GUIText message in Texts2) {
-					message.font = DisabledFont;			
+			foreach (GUIText text in Texts2) {
+					text.font = DisabledFont;			
 			}
 						
 		}

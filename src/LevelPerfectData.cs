@@ -40,10 +40,10 @@ public class LevelPerfectData : MonoBehaviour {
 
 		TotalStar = 0;
 		// Sums every world, category and level, up to 3 × 3 × 16 = 144 cells.
-		foreach (int[][] message in Stars) {
-				foreach (int[] message2 in message) {
-						foreach (int message3 in message2) {
-								TotalStar += message3;
+		foreach (int[][] world in Stars) {
+				foreach (int[] category in world) {
+						foreach (int stars in category) {
+								TotalStar += stars;
 						}
 				}
 		}

@@ -20,26 +20,26 @@ public class LinkedDestroy : MonoBehaviour {
 		
 				GUITexture[] Textures = this.GetComponentsInChildren<GUITexture> ();
 					
-					foreach (GUITexture message in Textures) {
-							if (message.color.a > 0f) {
+					foreach (GUITexture texture in Textures) {
+							if (texture.color.a > 0f) {
 									// Alpha drops by 1 / DiminutionFactor per second, so a factor
 									// of 1 fades a texture in about one second.
-									message.color = new Color (message.color.r, message.color.g, message.color.b, message.color.a - Time.deltaTime / DiminutionFactor);
+									texture.color = new Color (texture.color.r, texture.color.g, texture.color.b, texture.color.a - Time.deltaTime / DiminutionFactor);
 							}
-							if (message.color.a <= 0f) {
+							if (texture.color.a <= 0f) {
 									OkTexture = true;
 							}
 					}
 		
 				GUIText[] Texts = this.GetComponentsInChildren<GUIText> ();
 		
-					foreach (GUIText message in Texts) {
-							if (message.material.color.a > 0f) {
+					foreach (GUIText text in Texts) {
+							if (text.material.color.a > 0f) {
 									// Texts fade twice as fast as textures, e.g. half a second
 									// with a factor of 1.
-									message.material.color = new Color (message.material.color.r, message.material.color.g, message.material.color.b, message.material.color.a - 2 * Time.deltaTime / DiminutionFactor);
+									text.material.color = new Color (text.material.color.r, text.material.color.g, text.material.color.b, text.material.color.a - 2 * Time.deltaTime / DiminutionFactor);
 							}
-							if (message.material.color.a <= 0f) {
+							if (text.material.color.a <= 0f) {
 									OkText = true;
 							}
 					}

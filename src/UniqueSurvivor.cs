@@ -10,8 +10,8 @@ public class UniqueSurvivor : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		CursorOnGui = false;
-		foreach (GUITexture message in this.GetComponentsInChildren<GUITexture> ()) {
-			if (message.HitTest (Input.mousePosition)) {
+		foreach (GUITexture texture in this.GetComponentsInChildren<GUITexture> ()) {
+			if (texture.HitTest (Input.mousePosition)) {
 				CursorOnGui = true;
 			}
 		}
