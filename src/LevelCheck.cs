@@ -26,9 +26,7 @@ public class LevelCheck : MonoBehaviour {
 		if (PlayerPrefs.GetInt ("World" + World) < Level-1
 		    || (World != 1 && PlayerPrefs.GetInt ("WorldUnlocked"+World) == 0)) {
 						this.gameObject.GetComponent<ClicOnGUITexture> ().Disable = true;
-			GUIText[] Texts2 = this.GetComponentsInChildren<GUIText> ();
-			
-			foreach (GUIText text in Texts2) {
+			foreach (GUIText text in Texts) {
 					text.font = DisabledFont;			
 			}
 						
