@@ -18,8 +18,7 @@ public class GrowingSphereCollider : MonoBehaviour {
 	// Update is called once per frame
 	void FixedUpdate () {
 		
-		float radiusTarget = this.GetComponent<SphereCollider> ().radius;
-		if (radiusTarget < radius) {
+		if (this.GetComponent<SphereCollider> ().radius < radius) {
 				// A factor of zero skips the division and sets the full radius at once.
 				if (SpeedDiminutionFactor != 0) {
 						// Takes about SpeedDiminutionFactor seconds to reach the radius, e.g.
