@@ -39,7 +39,7 @@ public class Hand : MonoBehaviour
 				}
 				// A layer 16 hit always takes its parent, so such colliders must have one.
 				if (hit.collider.gameObject.layer == 16) {
-					SelectableMeshesRenderer = hit.collider.transform.parent.GetComponentsInChildren<MeshRenderer> ();;
+					SelectableMeshesRenderer = hit.collider.transform.parent.GetComponentsInChildren<MeshRenderer> ();
 				}
 
 				SkinnedMeshRenderer[] SelectableSkinnedMeshesRenderer = hit.collider.gameObject.GetComponentsInChildren<SkinnedMeshRenderer> ();
@@ -49,7 +49,7 @@ public class Hand : MonoBehaviour
 					}
 				}
 				if (hit.collider.gameObject.layer == 16) {
-					SelectableSkinnedMeshesRenderer = hit.collider.transform.parent.GetComponentsInChildren<SkinnedMeshRenderer> ();;
+					SelectableSkinnedMeshesRenderer = hit.collider.transform.parent.GetComponentsInChildren<SkinnedMeshRenderer> ();
 				}
 
 				// The previous target is restored every frame, even when the same object is still
