@@ -76,16 +76,16 @@ public class MoveCamera : MonoBehaviour {
 
 		if (dragok && Input.GetMouseButton (0)) {
 
-			Vector3 pos = Camera.main.ScreenToViewportPoint (Input.mousePosition - dragOrigin);
+			Vector3 direction = Camera.main.ScreenToViewportPoint (Input.mousePosition - dragOrigin);
 			// Normalizing keeps only the direction, so mouse speed doesn't matter; the push is
 			// DragAcceleration·dt per frame.
-			pos.Normalize ();
+			direction.Normalize ();
 						
 						// Move in function of the direction
-			pos *= Time.deltaTime;
+			direction *= Time.deltaTime;
 
 			// The camera moves against the mouse direction, so the scene follows the cursor.
-			move = new Vector3(-pos.x * DragAcceleration, -pos.y * DragAcceleration, 0);
+			move = new Vector3(-direction.x * DragAcceleration, -direction.y * DragAcceleration, 0);
 
 			if (!Y) {
 				move = new Vector3(move.x, 0, 0);
